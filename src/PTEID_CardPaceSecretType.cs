@@ -1,0 +1,5 @@
+namespace pt.galvetor.eid {
+public enum PTEID_CardPaceSecretType {
+  CAN, MRZ
+}
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace pt.galvetor.eid {
+public class PTEID_ICAO_DG3 : PTEID_BaseDGReport {
+  internal PTEID_ICAO_DG3(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) {
+  }
+}
+}
