@@ -9,7 +9,10 @@
 
 typedef struct { int len; unsigned char data[]; } Bytes;
 typedef struct { int count, id[16]; } Vector;
-typedef struct { int read, len, stored, status; unsigned char *data, hash[32], sha[32]; } Group;
+typedef struct {
+  int read, len, stored, status;
+  unsigned char *data, hash[SHA256_DIGEST_LENGTH], sha[SHA256_DIGEST_LENGTH];
+} Group;
 
 static struct { int open; Group group[17]; } card;
 static const char *dir;
@@ -62,8 +65,9 @@ static Group *group(int id) {
     if (!(g->data = slurp(name, &g->len))) return NULL;
     SHA256(g->data, g->len, g->sha);
     char *hex = (char *)slurp(strcat(name, ".hash"), &n);
-    for (int i = 0; hex && i < 32; i++) g->stored += sscanf(hex + 2 * i, "%2hhx", &g->hash[i]) == 1;
-    g->status = g->stored < 32 ? 2 : memcmp(g->hash, g->sha, 32) != 0;
+    for (int i = 0; hex && i < SHA256_DIGEST_LENGTH; i++)
+      g->stored += sscanf(hex + 2 * i, "%2hhx", &g->hash[i]) == 1;
+    g->status = g->stored < SHA256_DIGEST_LENGTH ? 2 : memcmp(g->hash, g->sha, SHA256_DIGEST_LENGTH) != 0;
     free(hex);
     g->read = 1;
   }
@@ -127,7 +131,7 @@ void *PTEID_DocumentReport_GetDataGroupReport(void *self, int id) {
   return id >= 1 && id <= 16 && card.group[id].read ? &card.group[id] : NULL;
 }
 void *PTEID_DocumentReport_GetSodReport(void *self) {
-  for (int id = 1; id <= 16; id++) if (card.group[id].stored == 32) return &sod;
+  for (int id = 1; id <= 16; id++) if (card.group[id].stored == SHA256_DIGEST_LENGTH) return &sod;
   return NULL;
 }
 void *PTEID_DocumentReport_GetActiveAuthenticationReport(void *self) {
@@ -141,8 +145,10 @@ void *PTEID_DocumentReport_GetChipAuthenticationReport(void *self) {
 void *PTEID_RawDataGroup_GetReport(Group *g) { return g; }
 void *PTEID_BaseDGReport_GetReport(Group *g) { return g; }
 void *PTEID_RawDataGroup_GetData(Group *g) { return bytes(g->data, g->len); }
-void *PTEID_DataGroupReport_GetStoredHash(Group *g) { return bytes(g->hash, g->stored < 32 ? 0 : 32); }
-void *PTEID_DataGroupReport_GetComputedHash(Group *g) { return bytes(g->sha, 32); }
+void *PTEID_DataGroupReport_GetStoredHash(Group *g) {
+  return bytes(g->hash, g->stored < SHA256_DIGEST_LENGTH ? 0 : SHA256_DIGEST_LENGTH);
+}
+void *PTEID_DataGroupReport_GetComputedHash(Group *g) { return bytes(g->sha, SHA256_DIGEST_LENGTH); }
 int PTEID_DataGroupReport_GetStatus(Group *g) { return g->status; }
 char *PTEID_DataGroupReport_GetStatusMessage(Group *g) {
   const char *messages[] = { "stored hash matches", "stored hash differs", "no stored hash" };
